@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[RequireComponent(typeof(GUIText))]
+public class GameGUIText : MonoBehaviour
+{
+    void Start()
+    {
+        // Font scaling is skipped when no ScreenSettings exists, which keeps the text usable
+        // outside the game scene.
+        if (ScreenSettings.Instance != null)
+        {
+            guiText.fontSize = (int)(guiText.fontSize * ScreenSettings.Instance.DefaultScale);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ResumeNewGameCommand : GameCommand {
+	
+	/*
+	 * Resumes the receivers and resets them.
+	 */
+	public override void Execute() {
+		// Prune first so destroyed receivers are never called.
+		RemoveNonExistingReceivers ();
+		foreach (GameCommandReceiver receiver in receivers)
+			receiver.ResumeNewGame ();
+	}
+}

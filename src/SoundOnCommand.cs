@@ -1,0 +1,7 @@
+public class SoundOnCommand : Command {
+
+	public override void Execute() {
+		// Turns the shared sound setting on.
+		SoundSettings.Instance.SoundOn ();
+	}
+}

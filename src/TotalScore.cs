@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/*
+ * A sum of all the scores achieved for all different runs.
+ */
+public class TotalScore : Score {}
