@@ -65,3 +65,22 @@ public class MissionFactory : Factory<Mission> {
 		}
 	}
 }
+
+public class ScoreFactory : Factory<Score> {
+	private static ScoreFactory instance;
+	
+	private ScoreFactory () {
+		Register<RunScore>();
+		Register<TotalScore>();
+		Register<Highscore>();
+	}
+	
+	public static ScoreFactory Instance {
+		get {
+			if (instance == null) {
+				instance = new ScoreFactory();
+			}
+			return instance;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Receives the messages of what it observes.
+/// </summary>
+public interface IObserver
+{
+    void UpdateObserver(string message);
+}

@@ -1,0 +1,5 @@
+/*
+ * Something that can be observed.
+ */
+public abstract class Observable {
+}
