@@ -27,11 +27,7 @@ public static class Program
                     Tap(argument);
                     break;
                 case "hold":
-                    Engine.SetButton("Jump", true);
-                    Engine.SetTouches(1);
-                    Engine.Run(Seconds(argument));
-                    Engine.SetButton("Jump", false);
-                    Engine.SetTouches(0);
+                    Hold(Seconds(argument));
                     break;
                 case "wait":
                     Engine.Run(Seconds(argument));
@@ -53,8 +49,18 @@ public static class Program
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
+    /// <summary>Holds Jump and a touch for the seconds, then lets go.</summary>
+    public static void Hold(float seconds)
+    {
+        Engine.SetButton("Jump", true);
+        Engine.SetTouches(1);
+        Engine.Run(seconds);
+        Engine.SetButton("Jump", false);
+        Engine.SetTouches(0);
+    }
+
     /// <summary>Taps the middle of the named button where the last frame drew it.</summary>
-    private static void Tap(string name)
+    public static bool Tap(string name)
     {
         foreach (Engine.DrawnButton button in Engine.buttons)
         {
@@ -63,10 +69,11 @@ public static class Program
                 Engine.Tap(new Vector2(button.rect.x + button.rect.width / 2, button.rect.y + button.rect.height / 2));
                 Engine.Frame();
                 Engine.Frame();
-                return;
+                return true;
             }
         }
         Console.WriteLine("No button \"" + name + "\" on screen.");
+        return false;
     }
 
     private static void Show()

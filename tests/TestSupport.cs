@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,9 +7,38 @@ using Xunit;
 
 public static class TestSupport
 {
-    /// <summary>A fresh start: no objects, preferences in memory, a 1280x720 screen.</summary>
-    public static void Boot()
+    /// <summary>A fresh start: no objects, preferences in memory (or in prefsFile), a 1280x720 screen.</summary>
+    public static void Boot(string prefsFile = null)
     {
-        Engine.Boot(1280, 720, null, 7);
+        Engine.Boot(1280, 720, prefsFile, 7);
+        Scenes.RegisterAll();
+    }
+
+    /// <summary>Boots, loads the example's scene and runs its first frame.</summary>
+    public static void Load(string scene, string prefsFile = null)
+    {
+        Boot(prefsFile);
+        Engine.LoadLevel(scene);
+        Engine.Frame();
+    }
+
+    public static void Tap(string button)
+    {
+        Assert.True(Program.Tap(button), button);
+    }
+
+    public static T Find<T>() where T : Object
+    {
+        return Object.FindObjectOfType<T>();
+    }
+
+    public static string[] Buttons()
+    {
+        return Engine.buttons.Select(b => b.content.image.name).Distinct().ToArray();
+    }
+
+    public static int Score(GameData.ScoreId id)
+    {
+        return GameData.Scores[id].Value;
     }
 }
