@@ -28,7 +28,7 @@ public static class Scenes
         GameGUIButton soundOff = Button(gui, "Sound off", 5, -3);
         GameGUIButton soundOn = Button(gui, "Sound on", 5, -3);
         ExecuteOthersCommand turnOff = soundOff.gameObject.AddComponent<ExecuteOthersCommand>();
-        turnOff.commands = new List<Command> { turnOff, soundOff.gameObject.AddComponent<SoundOffCommand>(), Show(soundOff, soundOn, false), Show(soundOff, soundOff, false) };
+        turnOff.commands = new List<Command> { turnOff, soundOff.gameObject.AddComponent<SoundOffCommand>(), Show(soundOff, soundOn, true), Show(soundOff, soundOff, false) };
         soundOff.commands.Add(turnOff);
         ExecuteOthersCommand turnOn = soundOn.gameObject.AddComponent<ExecuteOthersCommand>();
         turnOn.commands = new List<Command> { turnOn, soundOn.gameObject.AddComponent<SoundOnCommand>(), Show(soundOn, soundOff, true), Show(soundOn, soundOn, false) };

@@ -43,12 +43,17 @@ public class ItemContactTests
     }
 
     [Fact]
-    public void ABalloonHitByAnythingElseExplodesAndScoresWithoutEndingTheRun()
+    public void ABalloonHitByAnythingElseExplodesAndScoresWithoutEndingTheRunAndItsExplosionPausesWithTheGame()
     {
         Explosive balloon = ItemOnThePlayer<Explosive>("Balloon", 0.9f, 0);
         Assert.False(balloon.gameObject.activeSelf);
         Assert.Equal(Player.State.RUNNING, Find<Player>().PlayerState);
         Assert.Equal(1, Score(GameData.ScoreId.LASTSCORE_BALLOON));
+        ParticleSystem explosion = Find<ExplosionParticle>().particleSystem;
+        Tap("Pause");
+        Assert.True(explosion.isPaused);
+        Tap("Resume");
+        Assert.True(explosion.isPlaying);
     }
 
     [Fact]

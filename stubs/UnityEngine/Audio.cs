@@ -67,10 +67,14 @@ namespace UnityEngine
             isPaused = false;
         }
 
+        /// <summary>A playing system pauses; a paused or stopped one stays as it is.</summary>
         public void Pause()
         {
-            isPaused = isPlaying;
-            isPlaying = false;
+            if (isPlaying)
+            {
+                isPaused = true;
+                isPlaying = false;
+            }
         }
 
         public void Stop()
