@@ -64,7 +64,7 @@ public class MessageField : GameGUIText, IObserver
             else if (!keepLastMessage || clearCounter > 0)
             {
                 guiText.text = string.Empty;
-                --clearCounter;
+                clearCounter = Math.Max(0, clearCounter - 1);
             }
         }
     }

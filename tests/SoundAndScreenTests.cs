@@ -119,6 +119,18 @@ public class MessageFieldTests
         Engine.Run(4);
         Assert.Equal(string.Empty, gui.importantMessage.guiText.text);
     }
+
+    [Fact]
+    public void AClearAfterIdleSecondsStillBlanksTheFieldOnTheNextFrame()
+    {
+        GameGUI gui = LoadedGui();
+        Engine.Run(6);
+        gui.runtimeMessage.Add("Hello");
+        Engine.Run(1);
+        gui.runtimeMessage.Clear();
+        Engine.Frame();
+        Assert.Equal(string.Empty, gui.runtimeMessage.guiText.text);
+    }
 }
 
 public class CommandTests
