@@ -1,9 +1,7 @@
+// Stand-in for the analytics plug-in. No analytics server can be reached, so each hit is written to
+// the log with its screen name instead of being sent.
 using UnityEngine;
 
-/// <summary>
-/// Stand-in for the analytics plug-in. No analytics server can be reached, so each hit is written
-/// to the log with its screen name instead of being sent.
-/// </summary>
 public class GoogleAnalyticsV3 : MonoBehaviour
 {
     public void LogScreen(string title)
