@@ -46,11 +46,6 @@ namespace UnityEngine
         /// <summary>The GUI buttons that the last frame drew, in drawing order.</summary>
         public static IReadOnlyList<DrawnButton> buttons { get; private set; } = new List<DrawnButton>();
 
-        public static IEnumerable<GameObject> liveObjects
-        {
-            get { return objects.Where(o => !o.destroyed).ToList(); }
-        }
-
         public static void RegisterScene(string name, Action builder)
         {
             scenes[name] = builder;
