@@ -57,6 +57,10 @@ public static class Scenes
 
     public static void Plane()
     {
+        Transform tiltUp = Make("Tilt up").transform;
+        tiltUp.localEulerAngles = new Vector3(0, 0, 20);
+        Transform tiltDown = Make("Tilt down").transform;
+        tiltDown.localEulerAngles = new Vector3(0, 0, -20);
         Game("paper plane", GameData.ScoreId.LASTSCORE_PLANE, GameData.ScoreId.TOTALSCORE_PLANE, GameData.ScoreId.HIGHSCORE_PLANE,
             (set, x, y) =>
             {
@@ -69,10 +73,8 @@ public static class Scenes
                 floating.range = new Vector2(0.2f, 0.2f);
                 floating.speed = 0.5f;
                 Rotating rotating = plane.GetComponent<Rotating>();
-                rotating.from = Make("Tilt up", set.transform).transform;
-                rotating.from.localEulerAngles = new Vector3(0, 0, 20);
-                rotating.to = Make("Tilt down", set.transform).transform;
-                rotating.to.localEulerAngles = new Vector3(0, 0, -20);
+                rotating.from = tiltUp;
+                rotating.to = tiltDown;
                 rotating.speed = 20;
             }, 1.5f);
     }

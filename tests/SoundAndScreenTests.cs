@@ -44,8 +44,7 @@ public class ButtonAndLayoutTests
     [Fact]
     public void ButtonsScaleWithTheScreenRunTheirCommandsAndTheOverlayCoversAnyPause()
     {
-        Engine.Boot(1024, 768, null, 7);
-        Scenes.RegisterAll();
+        Boot(null, 1024, 768);
         Engine.LoadLevel("Candy");
         Engine.Frame();
         Assert.Equal(0.8f, ScreenSettings.Instance.DefaultScale, 3);

@@ -8,9 +8,9 @@ using Xunit;
 public static class TestSupport
 {
     /// <summary>A fresh start: no objects, preferences in memory (or in prefsFile), a 1280x720 screen.</summary>
-    public static void Boot(string prefsFile = null)
+    public static void Boot(string prefsFile = null, int screenWidth = 1280, int screenHeight = 720)
     {
-        Engine.Boot(1280, 720, prefsFile, 7);
+        Engine.Boot(screenWidth, screenHeight, prefsFile, 7);
         Scenes.RegisterAll();
     }
 
