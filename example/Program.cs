@@ -76,10 +76,16 @@ public static class Program
         return false;
     }
 
+    /// <summary>The names of the buttons that the last frame drew, each once.</summary>
+    public static string[] ButtonNames()
+    {
+        return Engine.buttons.Select(b => b.content.image.name).Distinct().ToArray();
+    }
+
     private static void Show()
     {
         Console.WriteLine("Scene: " + Engine.loadedLevel);
-        Console.WriteLine("Buttons: " + string.Join(", ", Engine.buttons.Select(b => b.content.image.name).Distinct()));
+        Console.WriteLine("Buttons: " + string.Join(", ", ButtonNames()));
         foreach (GUIText text in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled && t.text != string.Empty))
         {
             Console.WriteLine("Text: " + text.text.Replace("\t", " ").Replace("\n", " "));

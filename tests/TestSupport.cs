@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +33,7 @@ public static class TestSupport
 
     public static string[] Buttons()
     {
-        return Engine.buttons.Select(b => b.content.image.name).Distinct().ToArray();
+        return Program.ButtonNames();
     }
 
     public static int Score(GameData.ScoreId id)
