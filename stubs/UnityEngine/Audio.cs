@@ -84,18 +84,17 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A box: size and offset in the object's scale.</summary>
+    /// <summary>A box: size in the object's scale.</summary>
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
 
         internal Rect WorldBox()
         {
             Vector3 scale = transform.lossyScale;
             float width = System.Math.Abs(size.x * scale.x), height = System.Math.Abs(size.y * scale.y);
-            Vector3 center = transform.position + Vector3.Scale(offset, scale);
+            Vector3 center = transform.position;
             return new Rect(center.x - width / 2, center.y - height / 2, width, height);
         }
     }

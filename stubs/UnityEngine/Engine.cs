@@ -39,7 +39,7 @@ namespace UnityEngine
         private static GameObject prefabHolder;
 
         /// <summary>Seconds a frame.</summary>
-        public static float timeStep = 0.02f;
+        private const float timeStep = 0.02f;
 
         public static string loadedLevel { get; private set; }
 
@@ -440,16 +440,6 @@ namespace UnityEngine
             if (value is Object && copies.TryGetValue((Object)value, out copy))
             {
                 return copy;
-            }
-            IList list = value as IList;
-            if (list != null && value.GetType().IsGenericType && typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
-            {
-                IList listCopy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list)
-                {
-                    listCopy.Add(Remap(item, copies));
-                }
-                return listCopy;
             }
             return value;
         }

@@ -114,7 +114,7 @@ namespace UnityEngine
             get
             {
                 Vector3 size = sprite == null ? Vector3.zero : new Vector3(sprite.texture.width / 100f, sprite.texture.height / 100f, 0);
-                return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale));
+                return new Bounds(Vector3.Scale(size, transform.lossyScale));
             }
         }
     }
