@@ -13,7 +13,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
     }
 
     public struct Vector3
