@@ -55,8 +55,8 @@ public class GameGUIButton : MonoBehaviour
             content.text = text.guiText.text;
             
             // These changes go into the GUISkin asset, so buttons that share one skin all use the
-            // text settings set last.
-            skin.textField.fontSize = (int)(text.guiText.fontSize * ScreenSettings.Instance.DefaultScale);
+            // text settings set last. A text whose Start already ran holds the scaled size.
+            skin.textField.fontSize = text.FontScaled ? text.guiText.fontSize : (int)(text.guiText.fontSize * ScreenSettings.Instance.DefaultScale);
             skin.textField.font = text.guiText.font;
             skin.textField.normal.textColor = text.guiText.color;
             skin.textField.hover.textColor = text.guiText.color;

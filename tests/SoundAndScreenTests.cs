@@ -46,6 +46,8 @@ public class ButtonAndLayoutTests
     {
         Boot(null, 1024, 768);
         Engine.LoadLevel("Candy");
+        GameGUIButton pause = Array.Find(Find<GameGUI>().GetComponentsInChildren<GameGUIButton>(true), b => b.name == "Pause");
+        pause.text = GameObjectNamed<GameGUIText>("Title");
         Engine.Frame();
         Assert.Equal(0.8f, ScreenSettings.Instance.DefaultScale, 3);
         Assert.Equal(32, GameObjectNamed<GUIText>("Title").fontSize);
@@ -58,6 +60,7 @@ public class ButtonAndLayoutTests
         Assert.False(overlay.enabled);
         Assert.Equal(Player.State.RUNNING, Find<Player>().PlayerState);
         Assert.Equal(new[] { "Pause", "Infinite on" }, Buttons());
+        Assert.Equal(32, pause.skin.textField.fontSize);
         Engine.Tap(new Vector2(512, 384));
         Engine.Frame();
         Assert.Equal(Player.State.RUNNING, Find<Player>().PlayerState);
