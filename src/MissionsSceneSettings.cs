@@ -66,9 +66,9 @@ public class MissionsSceneSettings : MonoBehaviour {
 		} else {
 			previousButton.gameObject.SetActive(false);
 		}
-		// Next appears only if a full page lies beyond the current one. With 7 missions and 3 per
-		// page, it is shown at bookmark 0 (7 - 3 = 4) and hidden at bookmark 3 (7 - 6 = 1).
-		if (missionsTotal - (bookmark + missionsOnScreen) < missionsOnScreen) {
+		// Next appears only if a mission lies beyond the current page. With 7 missions and 3 per
+		// page, it is shown at bookmark 3 (7 - 6 = 1) and hidden at bookmark 6 (7 - 9 = -2).
+		if (missionsTotal - (bookmark + missionsOnScreen) <= 0) {
 			nextButton.gameObject.SetActive(false);
 		} else {
 			nextButton.gameObject.SetActive(true);

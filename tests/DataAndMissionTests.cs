@@ -135,7 +135,7 @@ public class MissionsScreenTests
     }
 
     [Fact]
-    public void PagesStopAtTheFirstAndTheLastFullPage()
+    public void PagesStopAtTheFirstAndTheLastPage()
     {
         Load("Missions");
         MissionsSceneSettings settings = MissionsSceneSettings.Instance;
@@ -151,5 +151,14 @@ public class MissionsScreenTests
         settings.Next();
         Engine.Frame();
         Assert.Equal("Collect 350 candies", Descriptions()[0]);
+
+        Boot();
+        Engine.LoadLevel("Missions");
+        MissionsSceneSettings.Instance.missionsOnScreen = 5;
+        Engine.Frame();
+        Tap("Next");
+        Tap("Next");
+        Assert.Equal(new[] { "Push 100 paper planes", "Blow up 150 balloons" }, Descriptions());
+        Assert.Equal(new[] { "Previous", "Back" }, Buttons());
     }
 }
