@@ -182,7 +182,9 @@ public class Player : GameCommandReceiver {
 		transform.localPosition = positionVector;
 		Vector3 rotationVector = new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, startAngles.z);
 		transform.localEulerAngles = rotationVector;
-		// Tilt counters are not cleared here.
+		// The tilt counters go back to the start angle with it.
+		currentRotationZ = startAngles.z;
+		deltaRotationZ = 0;
 		movingUp = false;
 	}
 

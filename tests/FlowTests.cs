@@ -110,6 +110,11 @@ public class FlyingTests
         Assert.InRange(player.transform.localEulerAngles.z, 0, 0.1f);
         Tap("Restart");
         Assert.InRange(player.transform.localPosition.y, -0.1f, 0);
+        Program.Hold(0.2f);
+        GameSettings.Instance.resetGame.Execute();
+        GameSettings.Instance.startGame.Execute();
+        Engine.Frame();
+        Assert.InRange(player.transform.localEulerAngles.z, 359.9f, 360);
     }
 
     [Fact]
