@@ -57,7 +57,7 @@ public class GameData : MonoBehaviour
 
     /// <summary>
     /// Keeps the first instance across scene loads. Destroy only takes effect at the end of the
-    /// frame, so a duplicate still runs the rest of Awake and rebuilds the static data.
+    /// frame, so a duplicate returns at once and leaves the static data as it is.
     /// </summary>
     void Awake()
     {
@@ -70,6 +70,7 @@ public class GameData : MonoBehaviour
         else if (this != instance)
         {
             Destroy(transform.gameObject);
+            return;
         }
 
         // The wipe happens before anything below loads, so every property, score and mission is
@@ -85,7 +86,7 @@ public class GameData : MonoBehaviour
         soundStateProperty = (BooleanProperty)GamePropertyService.Instance.GetOrCreate<BooleanProperty>(1, "soundstate", "false");
         infiniteModeProperty = (BooleanProperty)GamePropertyService.Instance.GetOrCreate<BooleanProperty>(2, "infinitemode", "false");
 
-        // The collections are static and replaced on every Awake. The accessors below return null
+        // The collections are static and built by the kept instance. The accessors below return null
         // until the first Awake has run.
         scores = new Dictionary<ScoreId, Score>();
 
