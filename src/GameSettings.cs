@@ -37,7 +37,7 @@ public class GameSettings : MonoBehaviour {
 			GameCommandReceiver[] components = r.gameObject.GetComponents<GameCommandReceiver>();
 			if (components.Length > 1) {
 				foreach (GameCommandReceiver component in components) {
-					if (!gameComponents.Contains(component)) {
+					if (!gameComponents.Contains(component) && !componentsToAdd.Contains(component)) {
 						componentsToAdd.Add(component);
 					}
 				}

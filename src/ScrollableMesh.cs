@@ -19,7 +19,7 @@ public class ScrollableMesh : Scrollable {
 			float step = RunSettings.Instance.Speed * speedCoefficient * deltaTime;
 			// Converts the world step into texture units: with tiling 2 and width 10, a step of
 			// 0.5 moves the offset by 0.1.
-			float nextX = renderer.sharedMaterial.mainTextureOffset.x + (step * renderer.material.GetTextureScale("_MainTex").x / transform.localScale.x);
+			float nextX = renderer.sharedMaterial.mainTextureOffset.x + (step * renderer.sharedMaterial.GetTextureScale("_MainTex").x / transform.localScale.x);
 			// One subtraction keeps the offset in range only while a single step stays under one
 			// texture width.
 			if (nextX > 1f) {
