@@ -80,7 +80,8 @@ public class SoundSettings : MonoBehaviour {
 
 		if (playlist.Count > 0) {
 			audio.volume = musicVolume;
-			if (!audio.isPlaying) {
+			// While muted the paused clip is kept, so unmuting plays it again.
+			if (soundState == State.SOUND && !audio.isPlaying) {
 				// currentMusic points at the next clip to play, wrapping to the first after the
 				// last one.
 				if (currentMusic >= playlist.Count) {
