@@ -65,9 +65,11 @@ public class MissionSettings : GameCommandReceiver {
 
 	public override void StartGame () {
 		infiniteMode = GamePropertyService.Instance.InfiniteMode;
+		Mission current = mission;
 		FindNextMission();
 		isRunning = true;
-		if (mission != null) {
+		// A mission that FindNextMission has just found is already announced.
+		if (mission != null && mission == current) {
 			GameGUI.Instance.notificationMessage.Add(mission.Description);
 			GameGUI.Instance.runtimeMessage.Add(Languages.Mission[GameData.Lang] + ": " + mission.Description);
 		}
