@@ -61,42 +61,12 @@ namespace UnityEngine
             Vector2 scale;
             return scales.TryGetValue(propertyName, out scale) ? scale : new Vector2(1, 1);
         }
-
-        internal Material Copy()
-        {
-            Material copy = new Material { name = name };
-            foreach (KeyValuePair<string, Vector2> offset in offsets)
-            {
-                copy.offsets.Add(offset.Key, offset.Value);
-            }
-            foreach (KeyValuePair<string, Vector2> scale in scales)
-            {
-                copy.scales.Add(scale.Key, scale.Value);
-            }
-            return copy;
-        }
     }
 
     public class Renderer : Component
     {
-        private bool ownMaterial;
-
         public bool enabled = true;
         public Material sharedMaterial;
-
-        /// <summary>The first access gives this renderer its own copy of the shared material.</summary>
-        public Material material
-        {
-            get
-            {
-                if (!ownMaterial && sharedMaterial != null)
-                {
-                    sharedMaterial = sharedMaterial.Copy();
-                    ownMaterial = true;
-                }
-                return sharedMaterial;
-            }
-        }
     }
 
     public class MeshRenderer : Renderer
