@@ -37,7 +37,6 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        private readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 
         public Vector2 mainTextureOffset
         {
@@ -56,10 +55,10 @@ namespace UnityEngine
             offsets[propertyName] = offset;
         }
 
+        /// <summary>No script sets a texture scale, so every texture keeps the default tiling.</summary>
         public Vector2 GetTextureScale(string propertyName)
         {
-            Vector2 scale;
-            return scales.TryGetValue(propertyName, out scale) ? scale : new Vector2(1, 1);
+            return new Vector2(1, 1);
         }
     }
 
