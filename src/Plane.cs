@@ -43,14 +43,14 @@ public class Plane : Obstacle {
 			Vector3 start = collisionPosition - centerPosition;
 			Vector3 end = targetPosition - centerPosition;
 			// A fraction of fallingTime; past 1 the slerp result clamps to the end.
-			float deltaTime = (Time.time - startTime) / fallingTime;
+			float progress = (Time.time - startTime) / fallingTime;
 			// Slerp about the centre gives an arc from the hit point toward the target.
-			transform.position = Vector3.Slerp(start, end, deltaTime);
+			transform.position = Vector3.Slerp(start, end, progress);
 			transform.position += centerPosition;
 		}
 	}
 	
-	protected override void ItemOnCollisionEnter(UnityEngine.Collision2D collision) {
+	protected override void ItemOnCollisionEnter(Collision2D collision) {
 		// Only the first hit while not falling counts and plays the sound.
 		if(!falling) {
 			base.ItemOnCollisionEnter(collision);
