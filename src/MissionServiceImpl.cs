@@ -19,15 +19,15 @@ public class MissionServiceImpl : MissionService {
 	/// </summary>
 	public override Mission GetOrCreate<T> (int id, params object[] args) {
 		Mission existingMission = Get<T>(id, args);
-		Mission nextMission = MissionFactory.Instance.Create<T>(args);
-		nextMission.Id = id;
+		Mission newMission = MissionFactory.Instance.Create<T>(args);
+		newMission.Id = id;
 		if (existingMission == null) {
-			existingMission = nextMission;
+			existingMission = newMission;
 			Add(existingMission);
 		} else {
-			nextMission.GoalAchieved = existingMission.GoalAchieved;
-			if (!existingMission.Equals(nextMission)) {
-				existingMission = nextMission;
+			newMission.GoalAchieved = existingMission.GoalAchieved;
+			if (!existingMission.Equals(newMission)) {
+				existingMission = newMission;
 				Update(existingMission);
 			}
 		}
