@@ -19,9 +19,7 @@ public class GameGUIButton : MonoBehaviour
 	/// </summary>
 	void Start ()
     {
-        Vector3 localPosition = Vector3.Scale(transform.localPosition, new Vector3(ScreenSettings.Instance.RatioScale, 1, 1));
-
-        transform.localPosition = localPosition;
+        transform.localPosition = Vector3.Scale(transform.localPosition, new Vector3(ScreenSettings.Instance.RatioScale, 1, 1));
         CreateButtonContent();
     }
 
@@ -73,10 +71,8 @@ public class GameGUIButton : MonoBehaviour
     {
         get
         {
-            List<Transform> ts = new List<Transform>(gameObject.GetComponentsInParent<Transform>(true));
-
             bool isActive = gameObject.activeSelf;
-            foreach(Transform t in ts)
+            foreach(Transform t in gameObject.GetComponentsInParent<Transform>(true))
             {
                 if(!isActive)
                 {

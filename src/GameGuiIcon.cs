@@ -24,12 +24,10 @@ public class GameGuiIcon : MonoBehaviour
             thisSpriteRenderer.color.a / 2);
 
         // Scaled before the bounds are read, so the width and height below include this factor.
-        Vector3 localScale = thisSpriteRenderer.transform.localScale * screenSettings.Scale.x;
-        thisSpriteRenderer.transform.localScale = localScale;
+        thisSpriteRenderer.transform.localScale *= screenSettings.Scale.x;
 
         // Moved before projecting, so the inset uses the stretched position.
-        Vector3 localPosition = Vector3.Scale(thisSpriteRenderer.transform.localPosition, new Vector3(screenSettings.RatioScale, 1, 1));
-        thisSpriteRenderer.transform.localPosition = localPosition;
+        thisSpriteRenderer.transform.localPosition = Vector3.Scale(thisSpriteRenderer.transform.localPosition, new Vector3(screenSettings.RatioScale, 1, 1));
 
         Vector3 pos = Camera.main.WorldToScreenPoint(thisSpriteRenderer.transform.localPosition);
         

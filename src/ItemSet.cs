@@ -45,8 +45,7 @@ public class ItemSet : MonoBehaviour {
 	 */
 	public void Scroll(float speed) {
 		// Moves left by speed in local units each call, with no time scaling.
-		Vector3 newPosition = new Vector3(transform.localPosition.x - speed, transform.localPosition.y, transform.localPosition.z);
-		transform.localPosition = newPosition;
+		transform.localPosition = new Vector3(transform.localPosition.x - speed, transform.localPosition.y, transform.localPosition.z);
 	}
 	
 	/*

@@ -54,16 +54,8 @@ public class Player : GameCommandReceiver {
 	
 	// Use this for initialization
 	void Start () {
-		startPosition = new Vector3 (
-			transform.localPosition.x,
-			transform.localPosition.y,
-			transform.localPosition.z
-			);
-		startAngles = new Vector3 (
-			transform.localEulerAngles.x,
-			transform.localEulerAngles.y,
-			transform.localEulerAngles.z
-			);
+		startPosition = transform.localPosition;
+		startAngles = transform.localEulerAngles;
 		currentRotationZ = transform.localEulerAngles.z;
 		if (useInvokeRepeating) {
 			deltaTime = timeStep;
@@ -108,12 +100,11 @@ public class Player : GameCommandReceiver {
 	
 	private void Stop() {
 		verticalSpeed = 0;
-		bool clockWise = true;
-		bool toStartAngle = true;
-		
 		// Not falling means the player is on the floor, so it rotates counterclockwise back to the
 		// start angle.
-		clockWise = false;
+		bool clockWise = false;
+		bool toStartAngle = true;
+		
 		if (transform.localPosition.y > boundaries.min.y) {
 			// Moves by maxFallingSpeed times deltaTime; here deltaTime is applied to the speed,
 			// not to the move.
@@ -172,16 +163,13 @@ public class Player : GameCommandReceiver {
 			}
 		}
 		
-		Vector3 rotationVector = new Vector3(startAngles.x, startAngles.y, currentRotationZ);
-		transform.localEulerAngles = rotationVector;
+		transform.localEulerAngles = new Vector3(startAngles.x, startAngles.y, currentRotationZ);
 	}
 	
 	private void Reset() {
 		// The start x and y come back; the current z is kept.
-		Vector3 positionVector = new Vector3 (startPosition.x, startPosition.y, transform.localPosition.z);
-		transform.localPosition = positionVector;
-		Vector3 rotationVector = new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, startAngles.z);
-		transform.localEulerAngles = rotationVector;
+		transform.localPosition = new Vector3 (startPosition.x, startPosition.y, transform.localPosition.z);
+		transform.localEulerAngles = new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, startAngles.z);
 		// The tilt counters go back to the start angle with it.
 		currentRotationZ = startAngles.z;
 		deltaRotationZ = 0;

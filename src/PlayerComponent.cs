@@ -42,12 +42,10 @@ public class PlayerComponent : MonoBehaviour {
 					transform.localPosition = originalPosition;
 				} else {
 					// Speed is used as the lerp fraction; 1 or more snaps at once.
-					Vector3 newPosition = Vector3.Lerp(transform.localPosition, originalPosition, player.Speed);
-					transform.localPosition = newPosition;
+					transform.localPosition = Vector3.Lerp(transform.localPosition, originalPosition, player.Speed);
 				}
 				// Uses ccwAngularSpeed as the blend fraction back to the start rotation.
-				Quaternion newRotation = Quaternion.Lerp(transform.localRotation, originalRotation, player.Rotation.ccwAngularSpeed);
-				transform.localRotation = newRotation;
+				transform.localRotation = Quaternion.Lerp(transform.localRotation, originalRotation, player.Rotation.ccwAngularSpeed);
 			}
 		}
 		yield return 0;

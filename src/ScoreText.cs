@@ -13,8 +13,7 @@ public class ScoreText : MonoBehaviour
 	void Start()
 	{
         // The font is scaled once, so scaling again elsewhere would compound.
-        float scale = ScreenSettings.Instance.Scale.x;
-        guiText.fontSize = (int)(guiText.fontSize * scale);
+        guiText.fontSize = (int)(guiText.fontSize * ScreenSettings.Instance.Scale.x);
 	}
 	
 	void Update()

@@ -92,7 +92,6 @@ public class ScrollableItemSets : Scrollable {
 		}
 		// Random.Range with ints excludes the upper bound; an empty candidate list makes this
 		// index throw.
-		int randomItemSetIndex = possibleItemSets[UnityEngine.Random.Range(0, possibleItemSets.Count)];
-		return randomItemSetIndex;
+		return possibleItemSets[Random.Range(0, possibleItemSets.Count)];
 	}
 }
