@@ -91,8 +91,7 @@ public class MissionDAOPlayerPrefs : DAOPlayerPrefs, MissionDAO
             key = columnLevel + id;
             mission.Level = PlayerPrefs.GetInt(key);
 
-            // mission.Id was set to id above, so this is the same key as using id directly.
-            key = columnPriority + mission.Id;
+            key = columnPriority + id;
             mission.Priority = PlayerPrefs.GetInt(key);
 
             return mission;
