@@ -36,8 +36,7 @@ public class MissionSettings : GameCommandReceiver {
 
 	private void FindNextMission () {
 		// The current mission is kept until its goal is achieved.
-		if (mission == null || (mission != null
-		    && mission.GoalAchieved)) {
+		if (mission == null || mission.GoalAchieved) {
 			mission = MissionService.Instance.GetList().Find(PossibleMission);
 			if (mission != null) {
 				GameGUI.Instance.notificationMessage.Add(mission.Description);
