@@ -13,8 +13,8 @@ public class ItemSet : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		items = new List<Item>();
-		// Includes children that are inactive when this runs? No: GetComponentsInChildren skips
-		// inactive children by default.
+		// Children that are inactive when this runs are left out: GetComponentsInChildren skips
+		// them by default.
 		foreach(Item item in this.GetComponentsInChildren<Item>()) {
 			items.Add (item);
 		}
