@@ -35,8 +35,7 @@ public class MissionsSceneSettings : MonoBehaviour {
 		ShowButtons();
 		// The previous page's mission objects are removed before the new page is built.
 		MissionObject[] objects = FindObjectsOfType<MissionObject>();
-		int objectsTotal = objects.Length - 1;
-		for (int j = objectsTotal; j >= 0; j--) {
+		for (int j = objects.Length - 1; j >= 0; j--) {
 			Destroy(objects[j].gameObject);
 		}
 		if (missionsTotal > 0) {
